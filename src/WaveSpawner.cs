@@ -65,12 +65,11 @@ public class WaveSpawner : MonoBehaviour
         float min;
         float sec;
 
-        // Whole minutes and seconds of the rounded time; seconds are not zero-padded, so 65 s
-        // shows as 1:5.
+        // Whole minutes and seconds of the rounded time, with two-digit seconds: 65 s shows as 1:05.
         min = (((Mathf.Round(time)) - Mathf.Round(time) % 60) / 60);
         sec = Mathf.Round(time) % 60;
 
-        timeText.text = min + ":" + sec;
+        timeText.text = min + ":" + sec.ToString("00");
 
         // The kill target is enemiesToKillperWave plus wave%9, with at most 4 enemies alive at
         // once and none spawned during a boss.

@@ -11,10 +11,10 @@ public class spawnAsteroids : MonoBehaviour
     void Awake()
     {
 
-        // Overrides the inspector value; the loop spawns number-1, that is 19 asteroids.
+        // Overrides the inspector value; the loop spawns number, that is 20 asteroids.
         number = 20;
         
-        for(int i = 0; i < number-1; i++)
+        for(int i = 0; i < number; i++)
         {
             Spawn();
         }
