@@ -305,7 +305,7 @@ public static class Scenes {
         spawner.boss = new[] { matrioszka, hooker, coward };
         spawner.pos = Make("pos", spawner.transform).transform;
         spawner.radius = 15;
-        spawner.enemiesToKillperWave = 3;
+        spawner.enemiesToKillperWave = 1;
         spawner.SpawnDelay = 1.5f;
 
         GameObject rock = Prefab("asteroid", 1, 0);

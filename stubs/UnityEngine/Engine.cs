@@ -20,7 +20,7 @@ namespace UnityEngine {
         static bool loading;
         static string lastError;
 
-        public static IEnumerable<GameObject> Active() => objects.Where(g => g.activeInHierarchy).ToList();
+        public static IEnumerable<GameObject> Active() => objects.Where(g => g.activeInHierarchy);
 
         internal static Component Add(GameObject g, Component c) {
             c.owner = g;

@@ -70,7 +70,10 @@ namespace UnityEngine {
         }
 
         public T AddComponent<T>() where T : Component, new() => (T)Engine.Add(this, new T());
-        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        public T GetComponent<T>() {
+            foreach (Component c in components) if (c is T mine) return mine;
+            return default;
+        }
 
         public bool activeSelf => self;
         public bool active => self;

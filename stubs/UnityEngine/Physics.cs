@@ -77,15 +77,15 @@ namespace UnityEngine {
                 b.force = new Vector2(0, 0);
             }
             var colliders = live.OfType<Collider2D>().Where(c => c.enabled).Select(c => (c, body: c.body, box: c.Bounds))
-                .Where(e => e.body is null || e.body.simulated).ToList();
+                .Where(e => e.body is null || e.body.simulated).OrderBy(e => e.box.min.x).ToList();
             var now = new HashSet<(int, int)>();
             var enter = new List<(Collider2D, Collider2D)>();
-            foreach (var a in colliders.Where(e => e.body is not null))
-                foreach (var b in colliders) {
-                    if (b.body is not null && b.c.id <= a.c.id) continue;
+            for (int i = 0; i < colliders.Count; i++)
+                for (int j = i + 1; j < colliders.Count && colliders[j].box.min.x < colliders[i].box.max.x; j++) {
+                    var (a, b) = (colliders[i], colliders[j]);
+                    if (a.body is null && b.body is null || a.box.min.y >= b.box.max.y || b.box.min.y >= a.box.max.y) continue;
                     if (Within(a.c.transform, b.c.transform) || Within(b.c.transform, a.c.transform)) continue;
                     if (apart.Contains((Math.Min(a.c.gameObject.layer, b.c.gameObject.layer), Math.Max(a.c.gameObject.layer, b.c.gameObject.layer)))) continue;
-                    if (a.box.min.x >= b.box.max.x || b.box.min.x >= a.box.max.x || a.box.min.y >= b.box.max.y || b.box.min.y >= a.box.max.y) continue;
                     var key = (Math.Min(a.c.id, b.c.id), Math.Max(a.c.id, b.c.id));
                     if (now.Add(key) && !touching.Contains(key)) enter.Add((a.c, b.c));
                 }
