@@ -10,6 +10,7 @@ public static class Host {
     public static void Start() {
         Scenes.Register();
         Engine.Open(0);
+        Engine.Frame();
     }
 
     // Carries out one typed line; says why when it can't.
@@ -37,14 +38,22 @@ public static class Host {
         if (button is not null) button.onClick.Invoke();
         else if (toggle is not null) toggle.isOn = !toggle.isOn;
         else return "no active button or toggle " + name;
-        Engine.Frame();
+        Step();
         return null;
     }
 
     // Holds one finger at screen pixel x, y (none when no position is given), then runs a frame.
     public static void Touch(params float[] at) {
         Input.touches = at.Length == 2 ? new[] { new Touch { position = new Vector2(at[0], at[1]) } } : new Touch[0];
+        Step();
+    }
+
+    // Runs a frame, and one more when that frame replaced the scene (its first object is then gone), so that
+    // the new scene has started.
+    static void Step() {
+        GameObject first = Engine.objects[0];
         Engine.Frame();
+        if (first == null) Engine.Frame();
     }
 
     public static string Show() {
