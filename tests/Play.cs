@@ -14,6 +14,7 @@ static class Play {
         foreach (var (key, value) in prefs) PlayerPrefs.SetInt(key, value);
         WaveSpawner.wave = WaveSpawner.enemiesKilled = 0;
         WaveSpawner.bossIn = false;
+        WaveSpawner.score = 0;
         Time.timeScale = 1;
         Input.touches = new Touch[0];
         Random.InitState(3);
