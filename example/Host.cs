@@ -16,15 +16,13 @@ public static class Host {
     // Carries out one typed line; says why when it can't.
     public static string Do(string line) {
         string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        float x = 0, y = 0;
-        bool numbers = w.Skip(1).All(n => float.TryParse(n, NumberStyles.Float, CultureInfo.InvariantCulture, out _));
-        if (numbers && w.Length > 1) x = float.Parse(w[1], CultureInfo.InvariantCulture);
-        if (numbers && w.Length > 2) y = float.Parse(w[2], CultureInfo.InvariantCulture);
+        var n = new float[w.Length];
+        bool numbers = w.Skip(1).Select((s, i) => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out n[i + 1])).All(ok => ok);
         switch (w.FirstOrDefault()) {
             case "tap" when w.Length == 2: return Tap(w[1]);
-            case "touch" when w.Length == 3 && numbers: Touch(x, y); return null;
+            case "touch" when w.Length == 3 && numbers: Touch(n[1], n[2]); return null;
             case "lift" when w.Length == 1: Touch(); return null;
-            case "wait" when w.Length == 2 && numbers && x >= 0: Engine.Run(x); return null;
+            case "wait" when w.Length == 2 && numbers && n[1] >= 0: Engine.Run(n[1]); return null;
         }
         return "can't do: " + line + " (tap NAME, touch X Y, lift, wait SECONDS)";
     }

@@ -11,6 +11,13 @@ public class Bosses {
         return Spawn(One<WaveSpawner>().boss[index], Player.position + new Vector3(x, y));
     }
 
+    // A boss's end: the wave advances with "ohNo", and one heart is left.
+    static void EndedTheWave() {
+        Assert.Equal(2, WaveSpawner.wave);
+        Assert.Equal(1, Played("ohNo"));
+        Assert.Equal(1, Count<heartPickup>());
+    }
+
     [Fact]
     public void MatrioszkaHurtsOnTouchAndSplitsUntilTheLastSmallestPieceEndsTheWave() {
         var boss = Boss(0, 5, 0);
@@ -49,9 +56,7 @@ public class Bosses {
             Engine.Run(0.05f);
         }
         Assert.Empty(Tagged("matrioszka"));
-        Assert.Equal(2, WaveSpawner.wave);
-        Assert.Equal(1, Played("ohNo"));
-        Assert.Equal(1, Count<heartPickup>());
+        EndedTheWave();
     }
 
     [Fact]
@@ -77,9 +82,7 @@ public class Bosses {
         boss.GetComponent<hookerBossScript>().Hit(7);
         Engine.Frame();
         Assert.True(boss == null);
-        Assert.Equal(1, Count<heartPickup>());
-        Assert.Equal(2, WaveSpawner.wave);
-        Assert.Equal(1, Played("ohNo"));
+        EndedTheWave();
     }
 
     [Fact]
@@ -115,9 +118,7 @@ public class Bosses {
         coward.Hit(9);
         Engine.Frame();
         Assert.True(boss == null);
-        Assert.Equal(2, WaveSpawner.wave);
-        Assert.Equal(1, Played("ohNo"));
-        Assert.Equal(1, Count<heartPickup>());
+        EndedTheWave();
     }
 
     [Fact]
