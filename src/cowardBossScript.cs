@@ -70,7 +70,9 @@ public class cowardBossScript : MonoBehaviour {
         if (!close) {
             // Before the player has come close, the boss moves at triple thrust, the base force
             // plus twice the speed.
-            GetComponent<Rigidbody2D>().AddForce(transform.up * speed * 2);
+            if (Time.timeScale > 0) {
+                GetComponent<Rigidbody2D>().AddForce(transform.up * speed * 2);
+            }
             if (Vector2.Distance(player.position, transform.position) < 7.35f) {
                 // Once set, close is never cleared, so the boss stays in the hurting phase.
                 close = true;

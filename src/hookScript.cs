@@ -36,8 +36,9 @@ public class hookScript : MonoBehaviour {
         Instantiate(shadow, transform.position, transform.rotation);
         Instantiate(particle, transform.position, transform.rotation);
             Destroy(gameObject);
+            return;
         }
-        // Any contact freezes the hook and sets hooked, so the boss begins to pull toward it.
+        // Any other contact freezes the hook and sets hooked, so the boss begins to pull toward it.
         GetComponent<Rigidbody2D>().simulated = false;
         hbs.hooked = true;
     }

@@ -149,6 +149,7 @@ public class matrioszkaHealthManager : MonoBehaviour
             m.GetComponent<matrioszkaBoss>().speed = GetComponent<matrioszkaBoss>().speed/35*20;
             m.GetComponent<Transform>().localScale = new Vector2(transform.localScale.x/2, transform.localScale.y / 2);
             m.GetComponent<matrioszkaHealthManager>().health = health / 2;
+            m.GetComponent<matrioszkaHealthManager>().col.enabled = false;
         }
     }
 }

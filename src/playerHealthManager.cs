@@ -45,6 +45,10 @@ public class playerHealthManager : MonoBehaviour
         gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
         gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0,0);
         Time.timeScale = 0f;
+        // The hit flash stops with this object, so its colour is put back here, and the pauser
+        // no longer sets the time or shows the pause screen over the game-over screen.
+        Camera.main.GetComponent<Camera>().backgroundColor = Color.black;
+        FindObjectOfType<pauserScript>().enabled = false;
         if (PlayerPrefs.GetFloat("highscore") < WaveSpawner.score)
         {
             PlayerPrefs.SetFloat("highscore", WaveSpawner.score);

@@ -61,7 +61,7 @@ public class Bosses {
 
     [Fact]
     public void HookerHooksPullsItselfToTheHookAndHooksThePlayer() {
-        var boss = Boss(1, 0, 10);
+        var boss = Boss(1, 0, 1.8f);
         var line = boss.GetComponent<LineRenderer>();
         Engine.Run(2.1f);
         Assert.Equal(1, Played("magnetoShoot"));
@@ -70,6 +70,7 @@ public class Bosses {
         Assert.Equal(1, Played("magnetoHoked"));
         Player.position = new Vector3(0, 40);
         Engine.Run(3.5f);
+        Assert.Equal(2, Played("magnetoShoot"));
         var hook = One<hookScript>();
         Assert.False(hook.GetComponent<Rigidbody2D>().simulated);
         Assert.True(line.enabled);
@@ -91,6 +92,11 @@ public class Bosses {
         var coward = boss.GetComponent<cowardBossScript>();
         Engine.Run(1.5f);
         Assert.True(boss.GetComponent<Rigidbody2D>().velocity.magnitude > 2);
+        Tap("Pause");
+        Engine.Run(5);
+        Tap("Unpause");
+        Engine.Frame();
+        Assert.InRange(boss.GetComponent<Rigidbody2D>().velocity.magnitude, 2, 4);
         Shoot(boss);
         Assert.Equal(10, coward.health);
         Assert.Equal(1, Played("cowardHit"));

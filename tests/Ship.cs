@@ -96,16 +96,18 @@ public class Ship {
         Assert.NotNull(Named("OverCanvas"));
         Assert.Null(Named("Stick"));
         Assert.Null(Named("PauseCanvas"));
+        Assert.Equal(0, Time.timeScale);
         Assert.Equal(100, PlayerPrefs.GetFloat("highscore"));
     }
 
     [Fact]
     public void HighScoreIsSavedOnlyWhenBeaten() {
-        Open(2);
+        Open(2, ("autopause", 1));
         PlayerPrefs.SetFloat("highscore", 500);
         One<playerHealthManager>().health = 0;
-        Engine.Frame();
+        Engine.Run(0.1f);
         Assert.Equal(500, PlayerPrefs.GetFloat("highscore"));
+        Assert.Null(Named("PauseCanvas"));
     }
 
     [Fact]
