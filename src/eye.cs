@@ -28,7 +28,7 @@ public class eye : MonoBehaviour {
     // Update is called once per frame
     void Update() {
         // Base thrust of 100 rises by 5 every nine waves; at wave 27 it is 115.
-        speed = (float)(100 + ((WaveSpawner.wave - WaveSpawner.wave % 9) / 9) * 5);
+        speed = 100 + ((WaveSpawner.wave - WaveSpawner.wave % 9) / 9) * 5;
         if (essence >= essenceCost) {
             PuButton.interactable = true;
         }
