@@ -38,7 +38,7 @@ public class WaveTextScript : MonoBehaviour
             yield return new WaitForSeconds(0.08f);
             FindObjectOfType<soundManagerScript>().Play("keyboard");
             text += literki[i];
-            wave.text = text ?? "";
+            wave.text = text;
 
         }
 
@@ -47,7 +47,7 @@ public class WaveTextScript : MonoBehaviour
 
             yield return new WaitForSeconds(0.05f);
             text = text.Remove(text.Length - 1);
-            wave.text = text ?? "";
+            wave.text = text;
 
         }
 
